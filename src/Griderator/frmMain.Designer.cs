@@ -644,7 +644,6 @@ namespace Griderator
 				if(mstTools.mstLastCmdSuccess())
 				{
 					this.statLastAction.Text = "Successfully loaded MAGICC/SCENGEN map.";
-					MbrStgCurrentFile = file;
 					if(BlnCheckPrecip)
 					{
 						string s = mstTools.mstGetMetadata(StgMapName);
@@ -656,6 +655,8 @@ namespace Griderator
 					}
 					if(StgMapName==cCurrentMap)
 					{
+						MbrStgCurrentFile = file;
+						MbrBlnSourceMapLoaded = true;
 						ToggleCurrentChanged(false);
 					}
 					UpdateCurrentDisplay(StgMapName);
