@@ -40,9 +40,9 @@ namespace Griderator
 			// 
 			// txtMaskKeys
 			// 
-			this.txtMaskKeys.Location = new System.Drawing.Point(130, 12);
+			this.txtMaskKeys.Location = new System.Drawing.Point(140, 12);
 			this.txtMaskKeys.Name = "txtMaskKeys";
-			this.txtMaskKeys.Size = new System.Drawing.Size(200, 20);
+			this.txtMaskKeys.Size = new System.Drawing.Size(190, 20);
 			this.txtMaskKeys.TabIndex = 0;
 			// 
 			// lblMaskedValues
@@ -54,9 +54,9 @@ namespace Griderator
 			// 
 			// txtMaskedValues
 			// 
-			this.txtMaskedValues.Location = new System.Drawing.Point(130, 38);
+			this.txtMaskedValues.Location = new System.Drawing.Point(140, 38);
 			this.txtMaskedValues.Name = "txtMaskedValues";
-			this.txtMaskedValues.Size = new System.Drawing.Size(200, 20);
+			this.txtMaskedValues.Size = new System.Drawing.Size(190, 20);
 			this.txtMaskedValues.TabIndex = 1;
 			// 
 			// btnOK

@@ -48,6 +48,18 @@ static class Grids
 		return Enumerable.Range(0, (int)rows).Select(r => Enumerable.Range(0, (int)cols).Select(c => mstTools.mstGetValueIndices(map, (uint)c, (uint)r)).ToArray()).ToArray();
 	}
 
+	/// <summary>Deletes the maps that the tests made, so that the program finds none of them.</summary>
+	public static void DeleteMaps()
+	{
+		foreach (string map in new[] { "CurrentMap", "MaskMap", "MaskedMap", "OverlayMap", "OverlaidMap", "ClippedMap", "ScalarMap", "ConvertMap", "InterpolatedMap", "NormaliserMap" })
+		{
+			if (mstTools.mstMapExists(map))
+			{
+				mstTools.mstDeleteMap(map);
+			}
+		}
+	}
+
 	public static double[] Row(params double[] values)
 	{
 		return values;

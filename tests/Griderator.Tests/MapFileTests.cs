@@ -1,11 +1,17 @@
+using System;
 using System.IO;
 using System.Linq;
 using Xunit;
 using static Grids;
 
 /// <summary>The File menu's jobs, through mstTools as frmMain calls it.</summary>
-public class MapFileTests
+public class MapFileTests : IDisposable
 {
+	public void Dispose()
+	{
+		DeleteMaps();
+	}
+
 	[Fact]
 	public void LoadMapReadsScengenGridAndHeader()
 	{

@@ -1,9 +1,15 @@
+using System;
 using Xunit;
 using static Grids;
 
 /// <summary>The Operations menu's jobs, through mstTools as frmMain calls it, on grids worked out by hand.</summary>
-public class OperationTests
+public class OperationTests : IDisposable
 {
+	public void Dispose()
+	{
+		DeleteMaps();
+	}
+
 	const double NoData = -9999;
 
 	static void LoadCurrent(params double[][] rows)
