@@ -1,6 +1,8 @@
 // mstTools: the native grid engine behind src/mstTools.cs. Every export is extern "C" and cdecl with the
 // names and parameters of the wrapper's DllImports. Maps are kept on the drive, one file per map name,
 // in the folder "mstTools" under the system temp directory.
+#include <algorithm>
+#include <cctype>
 #include <charconv>
 #include <cmath>
 #include <cstdint>
