@@ -407,12 +407,12 @@ extern "C"
 			m.yll = yCenter ? y - cell / 2 : y;
 			for (int64_t row = 0; row < m.rows; row++)
 			{
-				if (row > 0 && !GetLine(in, line))
-				{
-					throw Failure("File '" + file + "' has " + std::to_string(row) + " rows; its header says " + std::to_string(m.rows) + ".");
-				}
 				if (row > 0)
 				{
+					if (!GetLine(in, line))
+					{
+						throw Failure("File '" + file + "' has " + std::to_string(row) + " rows; its header says " + std::to_string(m.rows) + ".");
+					}
 					number++;
 					tokens = Tokens(line);
 				}
