@@ -195,10 +195,9 @@ static class mstTools
         string mstLastResult = mstTools.mstGetLastResult();
 
         // The return value of inGetXDimension is discarded; the size is parsed from the
-        // last-result string instead. Convert.ToUInt16 throws OverflowException above 65535 and
-        // FormatException on non-numeric text, so a failed call surfaces as an exception here
-        // rather than through mstLastCmdSuccess.
-        return Convert.ToUInt16(mstLastResult);
+        // last-result string instead. Convert.ToUInt32 throws FormatException on non-numeric
+        // text, so a failed call surfaces as an exception here rather than through mstLastCmdSuccess.
+        return Convert.ToUInt32(mstLastResult);
     }
 
     // Returns ydimension of a grid map
@@ -210,9 +209,8 @@ static class mstTools
         string mstLastResult = mstTools.mstGetLastResult();
 
         // Same path as the X dimension: the numeric return is ignored and the last-result text is
-        // parsed as UInt16, so more than 65535 rows or a non-numeric result throws even though the
-        // method returns UInt32.
-        return Convert.ToUInt16(mstLastResult);
+        // parsed as UInt32, so a non-numeric result throws.
+        return Convert.ToUInt32(mstLastResult);
     }
 
     // Returns resolution of a grid map

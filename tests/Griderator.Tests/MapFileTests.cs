@@ -40,6 +40,9 @@ public class MapFileTests : IDisposable
 		Assert.Equal(new[] { Row(1, 2, 3), Row(4, 5, 6) }, Values("MaskMap"));
 		Assert.Equal(4, mstTools.mstGetValueCoords("MaskMap", 10.1, -4.9));
 		Assert.Equal("", mstTools.mstGetMetadata("MaskMap"));
+
+		mstTools.mstLoadARCGISFile("MaskMap", Asc("wide.asc", 0, 0, 1, new double[70000]));
+		Assert.Equal(70000u, mstTools.mstGetXDimension("MaskMap"));
 	}
 
 	[Fact]
