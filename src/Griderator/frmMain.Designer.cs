@@ -498,7 +498,7 @@ namespace Griderator
 		}
 
 		#region Private Helper Methods
-		private char[] cDelim = new char[] {',','.'};
+		private char[] cDelim = new char[] {','};
 
 		private void ToggleCurrentChanged(bool BlnChanged)
 		{

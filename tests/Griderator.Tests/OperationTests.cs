@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Windows.Forms;
 using Xunit;
 using static Grids;
 
@@ -80,6 +82,26 @@ public class OperationTests : IDisposable
 		}
 
 		Assert.Equal(new[] { Row(100, 100, 200, 200), Row(100, 100, 200, 200), Row(9, 10, 11, 12), Row(13, 14, 15, NoData) }, Values("CurrentMap"));
+
+		// Through Operations > Mask, whose lists may hold decimals.
+		mstTools.mstLoadARCGISFile("MaskMap", Asc("mask.asc", 0, 0, 1, Row(0.5, 0.5, 1.5, 1.5), Row(0, 0, 0, 0), Row(0, 0, 0, 0), Row(0, 0, 0, 0)));
+		using (var form = new Griderator.frmMain())
+		using (var timer = new Timer { Interval = 100 })
+		{
+			timer.Tick += delegate
+			{
+				foreach (var dialog in Application.OpenForms.OfType<Griderator.frmMask>().ToList())
+				{
+					var fields = dialog.Controls.OfType<TextBox>().ToList();
+					fields[0].Text = "0.5,1.5";
+					fields[1].Text = "2.25,3";
+					((Button)dialog.AcceptButton).PerformClick();
+				}
+			};
+			timer.Start();
+			((ToolStripMenuItem)form.MainMenuStrip.Items["operationsToolStripMenuItem"]).DropDownItems["maskToolStripMenuItem"].PerformClick();
+		}
+		Assert.Equal(Row(2.25, 2.25, 3, 3), Values("CurrentMap")[0]);
 	}
 
 	[Fact]
