@@ -195,8 +195,8 @@ static class mstTools
         string mstLastResult = mstTools.mstGetLastResult();
 
         // The return value of inGetXDimension is discarded; the size is parsed from the
-        // last-result string instead. Convert.ToUInt32 throws FormatException on non-numeric
-        // text, so a failed call surfaces as an exception here rather than through mstLastCmdSuccess.
+        // last-result string instead. After a failed call that string is null, which reads as 0;
+        // the failure shows only through mstLastCmdSuccess.
         return Convert.ToUInt32(mstLastResult);
     }
 
@@ -209,7 +209,7 @@ static class mstTools
         string mstLastResult = mstTools.mstGetLastResult();
 
         // Same path as the X dimension: the numeric return is ignored and the last-result text is
-        // parsed as UInt32, so a non-numeric result throws.
+        // parsed as UInt32, and a failed call reads as 0.
         return Convert.ToUInt32(mstLastResult);
     }
 
