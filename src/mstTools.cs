@@ -143,15 +143,9 @@ static class mstTools
     {
         // Kept as a raw IntPtr instead of a string return type so the marshaller does not try to
         // free memory the library owns.
-        IntPtr strPointer;
-        string mstLastError;
-
-        strPointer = LastError();
         // PtrToStringAnsi copies the native text into a managed string and returns null when the
         // pointer is zero. The native buffer is not freed here and stays owned by the library.
-        mstLastError = Marshal.PtrToStringAnsi(strPointer);
-
-        return mstLastError;
+        return Marshal.PtrToStringAnsi(LastError());
     }
 
 
@@ -160,15 +154,9 @@ static class mstTools
     {
         // Raw pointer for the same reason as in mstGetLastError: the buffer belongs to the
         // library.
-        IntPtr strPointer;
-        string mstResult;
-
-        strPointer = LastResult();
         // The copy is taken right away because the native buffer can be overwritten by the next
         // command that returns a result.
-        mstResult = Marshal.PtrToStringAnsi(strPointer);
-
-        return mstResult;
+        return Marshal.PtrToStringAnsi(LastResult());
     }
 
 
@@ -181,9 +169,7 @@ static class mstTools
 
         // Reads the shared last-result slot, so the string belongs to the most recent call on any
         // thread, not necessarily to this map.
-        string mstLastResult = mstTools.mstGetLastResult();
-
-        return mstLastResult;
+        return mstGetLastResult();
     }
 
     // Returns xdimension of a grid map
@@ -192,12 +178,10 @@ static class mstTools
         // Only the side effect matters here, as the call stores the dimension as last-result text.
         inGetXDimension(StgMapName);
 
-        string mstLastResult = mstTools.mstGetLastResult();
-
         // The return value of inGetXDimension is discarded; the size is parsed from the
         // last-result string instead. After a failed call that string is null, which reads as 0;
         // the failure shows only through mstLastCmdSuccess.
-        return Convert.ToUInt32(mstLastResult);
+        return Convert.ToUInt32(mstGetLastResult());
     }
 
     // Returns ydimension of a grid map
@@ -206,11 +190,9 @@ static class mstTools
         // Called only for the last-result text it leaves behind.
         inGetYDimension(StgMapName);
 
-        string mstLastResult = mstTools.mstGetLastResult();
-
         // Same path as the X dimension: the numeric return is ignored and the last-result text is
         // parsed as UInt32, and a failed call reads as 0.
-        return Convert.ToUInt32(mstLastResult);
+        return Convert.ToUInt32(mstGetLastResult());
     }
 
     // Returns resolution of a grid map
@@ -220,8 +202,6 @@ static class mstTools
         // library stored as its last string result.
         inGetResolution(StgMapName);
 
-        string mstLastResult = mstTools.mstGetLastResult();
-
-        return Convert.ToDouble(mstLastResult);
+        return Convert.ToDouble(mstGetLastResult());
     }
 }
