@@ -722,8 +722,7 @@ namespace Griderator
 				}
 				else
 				{
-					string err = mstTools.mstGetLastError();
-					System.Windows.Forms.MessageBox.Show(err);
+					System.Windows.Forms.MessageBox.Show(mstTools.mstGetLastError());
 					this.statLastAction.Text = "Save failed!";
 				}
 			}
@@ -956,7 +955,6 @@ namespace Griderator
 		private void closeToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
 			this.lblResolution.Text = "";
-			this.lblResolution.Text = "";
 			this.lblDimensions.Text = "";
 			this.txtMetadata.Text = "";
 			fdOpen.FileName = "";
@@ -1123,7 +1121,6 @@ namespace Griderator
 				}
 				else
 				{
-					string err = mstTools.mstGetLastError();
 					System.Windows.Forms.MessageBox.Show(mstTools.mstGetLastError());
 					this.statLastAction.Text = "Interpolation failed!";
 				}
